@@ -30,7 +30,6 @@ public class FishTests
     [Fact]
     public void PearlFishComeOnlyWithTheirPearlsAndNeverAsNonPearlFish()
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         FishManager fishManager = Game.Find<FishManager>("FishManager");
         fishManager.CheckAndSpawnPearlFish();
@@ -47,7 +46,6 @@ public class FishTests
     [Fact]
     public void FishAppearJustOffEitherEdgeBelowTheMiddlePickedBySpawnChance()
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         Random.InitState(7);
         FishManager fishManager = Game.Find<FishManager>("FishManager");
@@ -67,7 +65,6 @@ public class FishTests
     [Fact]
     public void FishSwimAlongTheirFacingAndGoOnceDestroyBufferPastTheEdge()
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         GameObject.Find("Player").SetActive(false);
         GameObject right = Game.Spawn("Fish", 0f, 2f);
@@ -91,11 +88,9 @@ public class FishTests
     [Fact]
     public void ABubbleTrapsAFishUntilBubbleDurationThenItFallsAndIsGoneThreeSecondsLater()
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         GameObject fish = Game.Trapped();
         BubbleFish bubbleFish = fish.GetComponent<BubbleFish>();
-        Rigidbody2D body = fish.GetComponent<Rigidbody2D>();
         Assert.Equal("BubbledFish", fish.tag);
         Assert.True(bubbleFish.bubbleVisual.activeSelf);
         Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), transform => transform.CompareTag("PlayerBubble"));
@@ -119,7 +114,6 @@ public class FishTests
     [Fact]
     public void ThePlayersTouchPopsABubbledFishAndCostsNoLife()
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         GameObject fish = Game.Trapped();
         Game.Run("run 25 RightArrow");
@@ -131,7 +125,6 @@ public class FishTests
     [Fact]
     public void TheSwordfishNoseRemovesABubbledFishAndLeavesAFreeOne()
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         GameObject bubbled = Game.Trapped();
         GameObject.Find("Player").SetActive(false);

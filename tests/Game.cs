@@ -29,10 +29,11 @@ internal static class Game
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     /// <summary>
-    /// Stops the spawning of fish and shells, so that only the test's own objects are about.
+    /// Loads SampleScene with no spawning of fish and shells, so only the test's own objects are about.
     /// </summary>
     public static void Quiet()
     {
+        Load("SampleScene");
         Find<FishManager>("FishManager").spawnInterval = float.MaxValue;
         Find<ShellManager>("ShellManager").maxShellCount = 0;
     }

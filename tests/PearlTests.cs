@@ -43,7 +43,6 @@ public class PearlTests
     [Fact]
     public void PearlsAreCountedAndShownAndAThresholdBringsThePearlFish()
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         Text text = Game.Find<Text>("PearlText");
         Assert.Equal("Pearls: 0", text.text);

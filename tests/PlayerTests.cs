@@ -50,7 +50,6 @@ public class PlayerTests
     [Fact]
     public void AnEnemyCostsOneLifeAndFlashesRedThenInvincibilityHolds()
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         PlayerHealthManager health = Game.Find<PlayerHealthManager>("Player");
         Hit();
@@ -71,7 +70,6 @@ public class PlayerTests
     [InlineData(2, "BadEndingScene")]
     public void TheLastLifeEndsWellWithPearlThresholdPearlsOrMore(int pearls, string ending)
     {
-        Game.Load("SampleScene");
         Game.Quiet();
         PlayerHealthManager health = Game.Find<PlayerHealthManager>("Player");
         health.currentLives = 1;

@@ -93,20 +93,24 @@ public static class Engine
                 if (a.gameObject == b.gameObject || offset.x * offset.x + offset.y * offset.y >= reach * reach) continue;
                 touching.Add((a, b));
                 if (contacts.Contains((a, b)) || contacts.Contains((b, a))) continue;
-                bool trigger = a.isTrigger || b.isTrigger;
-                SendToObject(a.gameObject, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? b : new Collision2D { gameObject = b.gameObject });
-                SendToObject(b.gameObject, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? a : new Collision2D { gameObject = a.gameObject });
+                Contact(a, b);
+                Contact(b, a);
             }
         }
         contacts = touching;
     }
 
-    private static void SendToObject(GameObject gameObject, string message, object argument)
+    private static void Contact(Collider2D collider, Collider2D other)
     {
-        if (!gameObject.activeInHierarchy) return;
-        foreach (Component component in gameObject.components.ToArray())
+        if (!collider.gameObject.activeInHierarchy) return;
+        bool trigger = collider.isTrigger || other.isTrigger;
+        object argument = trigger ? other : new Collision2D { gameObject = other.gameObject };
+        foreach (Component component in collider.gameObject.components.ToArray())
         {
-            if (component is MonoBehaviour behaviour && behaviour.awoken && behaviour != null) Send(behaviour, message, argument);
+            if (component is MonoBehaviour behaviour && behaviour.awoken && behaviour != null)
+            {
+                Send(behaviour, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", argument);
+            }
         }
     }
 

@@ -123,16 +123,8 @@ public struct Color
     public float b;
     public float a;
 
-    public Color(float r, float g, float b, float a)
-    {
-        this.r = r;
-        this.g = g;
-        this.b = b;
-        this.a = a;
-    }
-
-    public static Color red => new Color(1f, 0f, 0f, 1f);
-    public static Color white => new Color(1f, 1f, 1f, 1f);
+    public static Color red => new Color { r = 1f, a = 1f };
+    public static Color white => new Color { r = 1f, g = 1f, b = 1f, a = 1f };
 }
 
 public static class Mathf
