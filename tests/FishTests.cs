@@ -20,8 +20,9 @@ public class FishTests
         for (int frame = 0; frame < 300; frame++)
         {
             Game.Run("run 1");
-            Assert.InRange(Game.Fish().Length, 0, 3);
-            seen.UnionWith(Game.Fish());
+            GameObject[] fish = Game.Fish();
+            Assert.InRange(fish.Length, 0, 3);
+            seen.UnionWith(fish);
         }
         Assert.True(seen.Count > 3);
         Assert.DoesNotContain(seen, fish => fish.name == "PearlFish(Clone)");
@@ -54,12 +55,13 @@ public class FishTests
             fishManager.SpawnNonPearlFish();
         }
         float edge = Camera.main.orthographicSize * Camera.main.aspect + fishManager.offscreenBuffer;
-        Vector3[] positions = Game.Fish().Select(fish => fish.transform.position).ToArray();
+        GameObject[] spawned = Game.Fish();
+        Vector3[] positions = spawned.Select(fish => fish.transform.position).ToArray();
         Assert.All(positions, position => Assert.Equal(edge, System.Math.Abs(position.x), 3));
         Assert.All(positions, position => Assert.InRange(position.y, -5f, -0.5f));
         Assert.Contains(positions, position => position.x < 0f);
         Assert.Contains(positions, position => position.x > 0f);
-        Assert.InRange(Game.Fish().Count(fish => fish.name == "Swordfish(Clone)"), 70, 130);
+        Assert.InRange(spawned.Count(fish => fish.name == "Swordfish(Clone)"), 70, 130);
     }
 
     [Fact]
