@@ -43,7 +43,7 @@ public class BubbleFish : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other)
     {
         // Check if hit by player's bubble
-        if (other.CompareTag("PlayerBubble") && !isBubbled)
+        if (other.CompareTag("PlayerBubble") && !isBubbled && !CompareTag("BubbledFish"))
         {
             EnterBubble();
 

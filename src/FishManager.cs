@@ -126,7 +126,9 @@ public class FishManager : MonoBehaviour
 
         Vector3 spawnPosition = GetRandomOffscreenPosition(cameraPosition, cameraWidth, cameraHeight);
 
-        GameObject newFish = Instantiate(fishData.fishPrefab, spawnPosition, Quaternion.identity);
+        // A fish on the right edge is turned about y, as the player is, so it swims left into view.
+        Quaternion rotation = spawnPosition.x > cameraPosition.x ? Quaternion.Euler(0, 180, 0) : Quaternion.identity;
+        GameObject newFish = Instantiate(fishData.fishPrefab, spawnPosition, rotation);
         newFish.transform.parent = spawnArea;
         currentFish.Add(newFish);
 

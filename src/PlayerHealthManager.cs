@@ -82,9 +82,10 @@ public class PlayerHealthManager : MonoBehaviour
 
     private void PlaySound(AudioClip clip)
     {
-        // The clip plays from a separate object that is destroyed after clip.length seconds, once
-        // it has finished.
+        // The clip plays from a separate object that outlives a scene load, such as the one that
+        // follows the last life, and is destroyed after clip.length seconds, once it has finished.
         GameObject audioObject = new GameObject("TempAudio");
+        DontDestroyOnLoad(audioObject);
         AudioSource audioSource = audioObject.AddComponent<AudioSource>();
         audioSource.clip = clip;
         audioSource.Play();

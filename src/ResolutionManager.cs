@@ -11,7 +11,7 @@ public class ResolutionManager : MonoBehaviour
     void Start()
     {
         // Set the initial resolution and force full screen
-        Screen.SetResolution(1700, 1080, true);
+        Screen.SetResolution(1920, 1080, true);
 
         lastWidth = Screen.width;
         lastHeight = Screen.height;

@@ -17,7 +17,12 @@ public class TRYAGAIN : MonoBehaviour
         // Play the click sound
         if (audioSource != null && clickSound != null)
         {
-            audioSource.PlayOneShot(clickSound);
+            // Played from an object that outlives the scene load, which would cut the click off.
+            AudioSource clickSource = new GameObject("TempAudio").AddComponent<AudioSource>();
+            clickSource.volume = audioSource.volume;
+            DontDestroyOnLoad(clickSource.gameObject);
+            clickSource.PlayOneShot(clickSound);
+            Destroy(clickSource.gameObject, clickSound.length);
         }
 
         // Load the scene

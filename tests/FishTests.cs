@@ -17,7 +17,7 @@ public class FishTests
         fishManager.spawnInterval = 0.02f;
         fishManager.maxFishCount = 3;
         HashSet<GameObject> seen = new HashSet<GameObject>();
-        for (int frame = 0; frame < 300; frame++)
+        for (int frame = 0; frame < 600; frame++)
         {
             Game.Run("run 1");
             GameObject[] fish = Game.Fish();
@@ -61,6 +61,7 @@ public class FishTests
         Assert.All(positions, position => Assert.InRange(position.y, -5f, -0.5f));
         Assert.Contains(positions, position => position.x < 0f);
         Assert.Contains(positions, position => position.x > 0f);
+        Assert.All(spawned, fish => Assert.Equal(-System.Math.Sign(fish.transform.position.x), fish.transform.right.x, 4));
         Assert.InRange(spawned.Count(fish => fish.name == "Swordfish(Clone)"), 70, 130);
     }
 

@@ -37,7 +37,7 @@ public class MenuTests
     public void ResolutionManagerKeepsTheWindowAtSixteenByNine()
     {
         Game.Load("StartScene");
-        Assert.Equal((1700, 1080), (Screen.width, Screen.height));
+        Assert.Equal((1920, 1080), (Screen.width, Screen.height));
         Game.Run("resize 1280 1000");
         Game.Run("run 1");
         Assert.Equal((1280, 720), (Screen.width, Screen.height));

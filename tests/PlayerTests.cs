@@ -75,8 +75,10 @@ public class PlayerTests
         health.currentLives = 1;
         health.pearlThreshold = 3;
         PearlManager.Instance.pearlsCollected = pearls;
+        AudioClip gameOver = health.loseAllLivesSound;
         Hit();
         Assert.Equal(ending, Game.Scene);
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), source => source.clip == gameOver && source.isPlaying);
     }
 
     private static void Hit()
