@@ -10,8 +10,7 @@ public class PearlTests
     [Fact]
     public void ShellsLieOnTheFloorUpToMaxAndFreeTheirSlotWhenTheyExpireOrAreCollected()
     {
-        Game.Load("SampleScene");
-        Game.Find<FishManager>("FishManager").spawnInterval = float.MaxValue;
+        Game.Quiet();
         ShellManager shellManager = Game.Find<ShellManager>("ShellManager");
         shellManager.spawnChance = 100f;
         shellManager.maxShellCount = 1;
